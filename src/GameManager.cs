@@ -128,6 +128,7 @@ public class GameManager : MonoBehaviour
             else
             {
                 disconnectandreturn();
+                return;
             }
         }
         else if (Constants.gameMode == 1)
@@ -143,6 +144,7 @@ public class GameManager : MonoBehaviour
             else
             {
                 disconnectandreturn();
+                return;
             }
         }
         else if (Constants.gameMode == 2)
@@ -158,17 +160,17 @@ public class GameManager : MonoBehaviour
             else
             {
                 disconnectandreturn();
+                return;
             }
         }
         
-        // Runs after every branch, including after disconnectandreturn has already started loading
-        // the main menu.
+        // Reached only when the stake was paid or the mode has no stake.
         PhotonNetwork.LoadLevel("gameplay"); // Call Photon to load next scene
     }
     public void StartLobby()
     {
         isInMainMenu = false;
-        SceneManager.LoadScene("lobby");
+        SceneManager.LoadScene("Lobby");
     }
 
     void AnimateTilesToPlayScreen()

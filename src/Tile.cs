@@ -81,6 +81,18 @@ public class Tile : MonoBehaviour
     {
     }
 
+    /// <summary>
+    /// A tap flashes the tile; on an unclaimed game tile in "gameplay" it also chooses that letter.
+    /// </summary>
+    void OnMouseDown()
+    {
+        lightUpTile(0.4f, 1);
+        if (myType == Tiletype.GAMETILE && !turnedRed && !turnedGreen && UnityEngine.SceneManagement.SceneManager.GetActiveScene().name == "gameplay")
+        {
+            QuestionManager.Instance.ShowQuestion(this);
+        }
+    }
+
     protected IEnumerator turnToBlue()
     {
         float t = 0.0f;
@@ -107,9 +119,8 @@ public class Tile : MonoBehaviour
         while (t < 1.0f)
         {
             Color myNewColor2 = myColor;
-            // Fades from the game-tile yellow, not from blue, to myColor. On a yellow tile that is
-            // no visible change.
-            Color myNewColor = myColor.hexToColor("#d7d55c");
+            // Fades from the blue that turnToBlue reached back to myColor.
+            Color myNewColor = myColor.hexToColor("7384FBFF");
             childSprite.GetComponent<SpriteRenderer>().color = Color.Lerp(myNewColor, myNewColor2, t);
             t += Time.deltaTime / 0.2f;
 

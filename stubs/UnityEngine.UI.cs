@@ -1,0 +1,44 @@
+// Stand-in for Unity's UnityEngine.UI components that the scripts in src/ use: they hold their
+// values and draw nothing. A click is delivered by calling the button's handler.
+using UnityEngine.Events;
+
+namespace UnityEngine.UI
+{
+    public class Text : Behaviour
+    {
+        public string text { get; set; } = "";
+    }
+
+    public class Image : Behaviour
+    {
+        public Color color = Color.white;
+        public Sprite sprite;
+    }
+
+    public class Button : Behaviour
+    {
+        public bool interactable = true;
+    }
+
+    public class InputField : Behaviour
+    {
+        public enum ContentType { Standard, Autocorrected, IntegerNumber, DecimalNumber, Alphanumeric, Name, EmailAddress, Password, Pin, Custom }
+        public class OnChangeEvent : UnityEvent<string> { }
+
+        string value = "";
+        public ContentType contentType;
+        public OnChangeEvent onValueChanged = new OnChangeEvent();
+
+        /// <summary>Setting a new value raises onValueChanged, as Unity does.</summary>
+        public string text
+        {
+            get => value;
+            set
+            {
+                if (this.value == value) return;
+                this.value = value;
+                onValueChanged.Invoke(value);
+            }
+        }
+    }
+}
