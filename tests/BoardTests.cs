@@ -119,6 +119,7 @@ public class BoardTests : GameTest
         Assert.Equal(Color.black.r, Shown(tile).r);
 
         PlayerClaims("34");
+        AssertColor("D7D55C", Shown(tile));
         Host.Tap(tile.gameObject);
         Host.Tap(TileNamed("34").gameObject);
         Host.Tap(TilesManager.Instance.allTiles.OfType<SideTiles>().First().gameObject);
