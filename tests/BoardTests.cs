@@ -83,14 +83,27 @@ public class BoardTests : GameTest
     }
 
     [Fact]
-    public void ReturningPlayersStoredCoinsAreTheBalanceAtLaunch()
+    public void ReturningPlayersStoredCoinsPayTheStake()
     {
         // A fresh launch of the game, with a balance stored by an earlier one.
         var launch = new System.Runtime.Loader.AssemblyLoadContext("launch", true);
-        var game = launch.LoadFromAssemblyPath(typeof(Constants).Assembly.Location);
-        game.GetType("UnityEngine.PlayerPrefs").GetMethod("SetInt").Invoke(null, new object[] { "coins", 120 });
-        Assert.Equal(120, game.GetType("Constants").GetField("coins").GetValue(null));
+        foreach (var type in new[] { typeof(Constants), typeof(Scenes), typeof(BoardTests) })
+            launch.LoadFromAssemblyPath(type.Assembly.Location);
+        var play = launch.Assemblies.Last().GetType(nameof(BoardTests)).GetMethod(nameof(PlayWithStoredCoins));
+        Assert.Equal("gameplay 20", play.Invoke(null, null));
         launch.Unload();
+    }
+
+    public static string PlayWithStoredCoins()
+    {
+        PlayerPrefs.SetInt("coins", 120);
+        Debug.unityLogger.logEnabled = false;
+        Scenes.Register();
+        ToMainMenu();
+        Constants.gameMode = 1;
+        GameManager._instance.StartPlayScreen();
+        Host.Run(1f);
+        return Scene + " " + Constants.coins;
     }
 
     [Fact]
