@@ -22,7 +22,7 @@ namespace UnityEngine.UI
 
     public class InputField : Behaviour
     {
-        public enum ContentType { Standard, Autocorrected, IntegerNumber, DecimalNumber, Alphanumeric, Name, EmailAddress, Password, Pin, Custom }
+        public enum ContentType { Standard, Password }
         public class OnChangeEvent : UnityEvent<string> { }
 
         string value = "";
