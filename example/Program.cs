@@ -47,6 +47,8 @@ while (!Constants.gameisover && Time.time < 900f)
     if (chooseLetter)
     {
         List<GameTiles> free = board.Where(t => !t.turnedRed && !t.turnedGreen).ToList();
+        if (free.Count == 0)
+            break;
         Host.Tap(free[random.Next(free.Count)].gameObject);
         chooseLetter = false;
     }
