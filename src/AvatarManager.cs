@@ -69,10 +69,14 @@ public class AvatarManager : MonoBehaviour
         else if (_instance != this)
             Destroy(gameObject);
     
-        // Subscribed even when this object is destroyed as a duplicate.
+        // Subscribed even when this object is destroyed as a duplicate; OnDestroy unsubscribes.
         SceneManager.activeSceneChanged += SceneChanged;
         if(SceneManager.GetActiveScene().name != "Avatar Selection")
             DontDestroyOnLoad(gameObject);
+    }
+    void OnDestroy()
+    {
+        SceneManager.activeSceneChanged -= SceneChanged;
     }
     /// <summary>
     /// On every scene other than Avatar Selection, the Image references are found again by tag,
@@ -169,11 +173,11 @@ public class AvatarManager : MonoBehaviour
                 if (OnlineDetatils.Capindex >= 0)
                 {
 
-                    _instance.updateCap(currentAvatar, OnlineDetatils.Capindex + 4);
+                    _instance.updateCap(currentAvatar, OnlineDetatils.Capindex % 4 + 4);
                 }
                 if (OnlineDetatils.Hairindex >= 0)
                 {
-                    _instance.updateHair(currentAvatar, OnlineDetatils.Hairindex + 4);
+                    _instance.updateHair(currentAvatar, OnlineDetatils.Hairindex % 4 + 4);
                 }
                 if (OnlineDetatils.Suitindex >= 0)
                 {
@@ -326,16 +330,20 @@ public class AvatarManager : MonoBehaviour
         myUIofCharacter.GirlHair.color = Color.white;
         myUIofCharacter.GirlSuit.color = Color.white;
     }
+    /// <summary>
+    /// Outside Avatar Selection only the face, cap and suit images are found again, so the hair and
+    /// girl images may belong to a scene that is gone; those are skipped.
+    /// </summary>
     void turnblack()
     {
         myUIofCharacter.Character.color = Color.black;
         myUIofCharacter.Cap.color = Color.black;
-        myUIofCharacter.Hair.color = Color.black;
+        if (myUIofCharacter.Hair != null) myUIofCharacter.Hair.color = Color.black;
         myUIofCharacter.Suit.color = Color.black;
-        myUIofCharacter.GirlCharacter.color = Color.black;
-        myUIofCharacter.GirlCap.color = Color.black;
-        myUIofCharacter.GirlHair.color = Color.black;
-        myUIofCharacter.GirlSuit.color = Color.black;
+        if (myUIofCharacter.GirlCharacter != null) myUIofCharacter.GirlCharacter.color = Color.black;
+        if (myUIofCharacter.GirlCap != null) myUIofCharacter.GirlCap.color = Color.black;
+        if (myUIofCharacter.GirlHair != null) myUIofCharacter.GirlHair.color = Color.black;
+        if (myUIofCharacter.GirlSuit != null) myUIofCharacter.GirlSuit.color = Color.black;
     }
     /// <summary>
     /// The red and green avatars each need at least three children: child 1 is the suit image and

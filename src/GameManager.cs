@@ -31,6 +31,10 @@ public class GameManager : MonoBehaviour
 
         UnityEngine.SceneManagement.SceneManager.activeSceneChanged += SceneChanged;
     }
+    void OnDisable()
+    {
+        UnityEngine.SceneManagement.SceneManager.activeSceneChanged -= SceneChanged;
+    }
     /// <summary>
     /// Refills the pool with 0..29 and shuffles it on every scene change, so each scene starts with
     /// 30 fresh unique indices.

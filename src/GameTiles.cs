@@ -1,5 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 
 /// <summary>
@@ -80,8 +81,8 @@ public class GameTiles : Tile
     }
 
     /// <summary>
-    /// Each pass re-runs the whole connection check for a claimed tile. If the tile is still
-    /// connected, GameOver can be reached again on later passes.
+    /// Each pass re-runs the whole connection check for a claimed tile. A win resets the whole
+    /// board, so no tile of the finished round is checked again.
     /// </summary>
     IEnumerator checkifred()
     {
@@ -250,6 +251,7 @@ public class GameTiles : Tile
                     // Early tiles in the walk do not get flags found later, and the list check
                     // below covers that case.
                     tile.gameObject.GetComponent<GameTiles>().checkNeighbourTilesGreen(lastGameObject, isFirstTileFromNeighbourGreen, isFirstTileFromNeighbourRightGreen);
+                    if (Constants.gameisover) return;
                 }
             }
         }
@@ -265,9 +267,9 @@ public class GameTiles : Tile
             {
                 ScoreManager.Instance.GameOver(true);
             }
-            // Only this tile is reset, and return skips the list check for this call. Callers
-            // higher up still run their own checks afterwards.
-            Reset();
+            // The whole board is reset for the next round, and return skips the list check for
+            // this call. Callers higher up stop once the deeper call has ended the round.
+            foreach (GameTiles boardTile in TilesManager.Instance.allTiles.OfType<GameTiles>()) boardTile.Reset();
             return;
         }
 
@@ -302,7 +304,7 @@ public class GameTiles : Tile
             {
                 ScoreManager.Instance.GameOver(false);
             }
-            Reset();
+            foreach (GameTiles boardTile in TilesManager.Instance.allTiles.OfType<GameTiles>()) boardTile.Reset();
             return;
         }
     }
@@ -348,6 +350,7 @@ public class GameTiles : Tile
                     lastGameObject.Add(this.gameObject);
                     // Same flood as the green version, using the red flags.
                     tile.gameObject.GetComponent<GameTiles>().checkNeighbourTiles(lastGameObject, isFirstTileFromNeighbour, isFirstTileFromNeighbourRight);
+                    if (Constants.gameisover) return;
                 }
             }
         }
@@ -363,7 +366,7 @@ public class GameTiles : Tile
             {
                 ScoreManager.Instance.GameOver(true);
             }
-            Reset();
+            foreach (GameTiles boardTile in TilesManager.Instance.allTiles.OfType<GameTiles>()) boardTile.Reset();
             return;
         }
 
@@ -394,7 +397,7 @@ public class GameTiles : Tile
             {
                 ScoreManager.Instance.GameOver(true);
             }
-            Reset();
+            foreach (GameTiles boardTile in TilesManager.Instance.allTiles.OfType<GameTiles>()) boardTile.Reset();
             return;
         }
     }

@@ -18,7 +18,7 @@ public class ScoreManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Shows the results once; a winning chain calls this again every second while it stays claimed.
+    /// Shows the results once, for the first call of the match.
     /// </summary>
     public void GameOver(bool myplayerwon)
     {

@@ -11,8 +11,15 @@ namespace UnityEngine.UI
 
     public class Image : Behaviour
     {
-        public Color color = Color.white;
+        Color value = Color.white;
         public Sprite sprite;
+
+        /// <summary>Setting the colour of a destroyed image throws, as in Unity.</summary>
+        public Color color
+        {
+            get => value;
+            set => this.value = destroyed ? throw new MissingReferenceException("The Image has been destroyed.") : value;
+        }
     }
 
     public class Button : Behaviour

@@ -39,6 +39,11 @@ namespace UnityEngine
             Host.objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components).OfType<T>().FirstOrDefault();
     }
 
+    public class MissingReferenceException : Exception
+    {
+        public MissingReferenceException(string message) : base(message) { }
+    }
+
     public class Component : Object
     {
         public GameObject gameObject { get; internal set; }
@@ -198,6 +203,7 @@ namespace UnityEngine
         internal void RemoveComponent(Component c)
         {
             if (c is MonoBehaviour mb && activeInHierarchy) mb.Call("OnDisable");
+            (c as MonoBehaviour)?.Call("OnDestroy");
             c.destroyed = true;
             components.Remove(c);
             Host.coroutines.RemoveAll(r => r.owner == c);

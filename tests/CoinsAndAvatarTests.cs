@@ -76,6 +76,13 @@ public class CoinsAndAvatarTests : GameTest
         Assert.Same(parts.Suit[6], avatars.myUIofCharacter.GirlSuit.sprite);
         Assert.Null(avatars.myUIofCharacter.Hair.sprite);
 
+        // The stored girl indices already hold the offset, so changing the character again keeps them.
+        AvatarManager.OnlineDetatils.Hairindex = 2;
+        avatars.updateCharacter(2, 3);
+        avatars.updateCharacter(2, 3);
+        Assert.Same(parts.Cap[5], avatars.myUIofCharacter.GirlCap.sprite);
+        Assert.Same(parts.Hair[6], avatars.myUIofCharacter.GirlHair.sprite);
+
         avatars.updateSuit(1, 9);
         Assert.Same(avatars.myallCharacterArray[1].Suit[5], avatars.myUIofCharacter.Suit.sprite);
         Assert.Equal(5, AvatarManager.OnlineDetatils.Suitindex);
@@ -112,8 +119,10 @@ public class CoinsAndAvatarTests : GameTest
         avatars.UpdatePlayer2Avatar(4, 1, 2, -1, 1);
         string[] tags = { "face", "suit", "otherface", "othercap", "othersuit" };
         Host.scenes["gameplay"] = () => { foreach (string tag in tags) Tagged(tag); };
+        Constants.turnedblack = true;
         SceneManager.LoadScene("gameplay");
         Host.Frame();
+        Assert.Equal(0f, GameObject.FindWithTag("face").GetComponent<Image>().color.r);
         Assert.Same(GameObject.FindWithTag("face").GetComponent<Image>(), avatars.myUIofCharacter.Character);
         Assert.Same(GameObject.FindWithTag("suit").GetComponent<Image>(), avatars.myUIofCharacter.Suit);
         Assert.Same(avatars.myallCharacterArray[1].Cap[1], GameObject.FindWithTag("otherface").GetComponent<Image>().sprite);

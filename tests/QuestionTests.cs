@@ -142,6 +142,8 @@ public class QuestionTests : GameTest
     public void ChainLinkingBothWallsEndsTheMatch(bool master, bool byPlayer, string chain, bool playerWon)
     {
         ToGameplay(master);
+        Host.Tap(TileNamed("35").gameObject);
+        if (byPlayer) Right.AnswerByAI(); else Right.Answer();
         foreach (string tile in chain.Split(' '))
         {
             Assert.False(Constants.gameisover);
@@ -150,6 +152,8 @@ public class QuestionTests : GameTest
         }
         Assert.True(Constants.gameisover);
         Assert.Equal(playerWon, GameOverObject.myplayerwon);
+        // The whole board is cleared for the next round, the other side's tile too.
+        Assert.All(Board, t => Assert.False(t.turnedRed || t.turnedGreen));
         Host.Run(1.1f);
         Assert.True(Results.gameObject.activeSelf);
     }
