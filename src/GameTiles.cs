@@ -1,6 +1,5 @@
 using System.Collections;
 using System.Collections.Generic;
-using System.Linq;
 using UnityEngine;
 
 /// <summary>
@@ -269,7 +268,7 @@ public class GameTiles : Tile
             }
             // The whole board is reset for the next round, and return skips the list check for
             // this call. Callers higher up stop once the deeper call has ended the round.
-            foreach (GameTiles boardTile in TilesManager.Instance.allTiles.OfType<GameTiles>()) boardTile.Reset();
+            TilesManager.Instance.ResetBoard();
             return;
         }
 
@@ -304,7 +303,7 @@ public class GameTiles : Tile
             {
                 ScoreManager.Instance.GameOver(false);
             }
-            foreach (GameTiles boardTile in TilesManager.Instance.allTiles.OfType<GameTiles>()) boardTile.Reset();
+            TilesManager.Instance.ResetBoard();
             return;
         }
     }
@@ -366,7 +365,7 @@ public class GameTiles : Tile
             {
                 ScoreManager.Instance.GameOver(true);
             }
-            foreach (GameTiles boardTile in TilesManager.Instance.allTiles.OfType<GameTiles>()) boardTile.Reset();
+            TilesManager.Instance.ResetBoard();
             return;
         }
 
@@ -397,7 +396,7 @@ public class GameTiles : Tile
             {
                 ScoreManager.Instance.GameOver(true);
             }
-            foreach (GameTiles boardTile in TilesManager.Instance.allTiles.OfType<GameTiles>()) boardTile.Reset();
+            TilesManager.Instance.ResetBoard();
             return;
         }
     }

@@ -29,6 +29,18 @@ public class TilesManager : MonoBehaviour
     }
 
     /// <summary>
+    /// Returns every game tile to unclaimed, as a won round ends.
+    /// </summary>
+    public void ResetBoard()
+    {
+        foreach (Tile tile in allTiles)
+        {
+            if (tile is GameTiles)
+                ((GameTiles)tile).Reset();
+        }
+    }
+
+    /// <summary>
     /// The computer chooses a random unclaimed game tile and its question is shown.
     /// </summary>
     public void AiSelectQuestion()

@@ -202,8 +202,11 @@ namespace UnityEngine
 
         internal void RemoveComponent(Component c)
         {
-            if (c is MonoBehaviour mb && activeInHierarchy) mb.Call("OnDisable");
-            (c as MonoBehaviour)?.Call("OnDestroy");
+            if (c is MonoBehaviour mb)
+            {
+                if (activeInHierarchy) mb.Call("OnDisable");
+                mb.Call("OnDestroy");
+            }
             c.destroyed = true;
             components.Remove(c);
             Host.coroutines.RemoveAll(r => r.owner == c);
