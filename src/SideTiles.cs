@@ -17,13 +17,13 @@ public class SideTiles : Tile
         myType = Tiletype.SIDETILE;
         // myType was just set to SIDETILE, so the second clause never holds. Only a tens digit of
         // 1 sets the flag.
-        if ((myNumber / 10 == 1) || (((myNumber / 10 == 5) && (int)myType != (int)Tiletype.SIDETILE)))
+        if ((myNumber / 10 == 1) || (((myNumber / 10 == 5) && myType != Tiletype.SIDETILE)))
         {
             this.isFirstTileFromNeighbour = true;
         }
 
         // Same pattern on the units digit: only a units digit of 1 sets isFirstTileFromNeighbour.
-        if ((myNumber % 10 == 1) || ((myNumber % 10 == 5) && (int)myType != (int)Tiletype.SIDETILE))
+        if ((myNumber % 10 == 1) || ((myNumber % 10 == 5) && myType != Tiletype.SIDETILE))
         {
             this.isFirstTileFromNeighbour = true;
         }

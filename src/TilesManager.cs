@@ -35,8 +35,8 @@ public class TilesManager : MonoBehaviour
     {
         foreach (Tile tile in allTiles)
         {
-            if (tile is GameTiles)
-                ((GameTiles)tile).Reset();
+            if (tile is GameTiles gameTile)
+                gameTile.Reset();
         }
     }
 
