@@ -214,7 +214,7 @@ public class GameTiles : Tile
     }
     //on taping only one tiles gets changed so we need to check if other neighbour tiles of the old tiles is also of the same type
     //Checking for green tiles
-    public void checkNeighbourTilesGreen(List<GameObject> lastGameObject, bool connectedfromleft, bool connectedfromright)
+    public void checkNeighbourTilesGreen(List<GameObject> lastCheckedTiles, bool connectedfromleft, bool connectedfromright)
     {
         foreach (Tile tile in neighBourTiles)
         {
@@ -222,11 +222,11 @@ public class GameTiles : Tile
             {
                 bool canContinue = true;
 
-                for (int i = 0; i < lastGameObject.Count; i++)
+                for (int i = 0; i < lastCheckedTiles.Count; i++)
                 {
                     // Skips neighbours already in the visited list. A tile is only added when it
                     // descends, so the same tile can appear more than once.
-                    if (tile.gameObject == lastGameObject[i])
+                    if (tile.gameObject == lastCheckedTiles[i])
                     {
                         canContinue = false;
                         break;
@@ -245,11 +245,11 @@ public class GameTiles : Tile
                         isFirstTileFromNeighbourRightGreen = true;
                     }
 
-                    lastGameObject.Add(this.gameObject);
+                    lastCheckedTiles.Add(this.gameObject);
                     // Passes this tile's updated flags, so connection spreads one hop each call.
                     // Early tiles in the walk do not get flags found later, and the list check
                     // below covers that case.
-                    tile.gameObject.GetComponent<GameTiles>().checkNeighbourTilesGreen(lastGameObject, isFirstTileFromNeighbourGreen, isFirstTileFromNeighbourRightGreen);
+                    tile.gameObject.GetComponent<GameTiles>().checkNeighbourTilesGreen(lastCheckedTiles, isFirstTileFromNeighbourGreen, isFirstTileFromNeighbourRightGreen);
                     if (Constants.gameisover) return;
                 }
             }
@@ -277,18 +277,16 @@ public class GameTiles : Tile
 
         // Connection to either side can sit on different tiles along the visited path. Together
         // they count as a full crossing even when no single tile carries both flags.
-        for (int i = 0; i < lastGameObject.Count; i++)
+        for (int i = 0; i < lastCheckedTiles.Count; i++)
         {
-            if (lastGameObject[i].GetComponent<GameTiles>().isFirstTileFromNeighbourGreen)
-            {
-                // The names are swapped compared with the flags (left sets rightGreen). Only the
-                // AND of the two is used, so the result is the same.
-                rightGreen = true;
-            }
-
-            if (lastGameObject[i].GetComponent<GameTiles>().isFirstTileFromNeighbourRightGreen)
+            if (lastCheckedTiles[i].GetComponent<GameTiles>().isFirstTileFromNeighbourGreen)
             {
                 leftGreen = true;
+            }
+
+            if (lastCheckedTiles[i].GetComponent<GameTiles>().isFirstTileFromNeighbourRightGreen)
+            {
+                rightGreen = true;
             }
         }
 
@@ -308,7 +306,7 @@ public class GameTiles : Tile
         }
     }
     //Checking for red tiles
-    public void checkNeighbourTiles(List<GameObject> lastGameObject, bool connectedfromleft, bool connectedfromright)
+    public void checkNeighbourTiles(List<GameObject> lastCheckedTiles, bool connectedfromleft, bool connectedfromright)
     {
         foreach (Tile tile in neighBourTiles)
         {
@@ -316,9 +314,9 @@ public class GameTiles : Tile
             {
                 bool canContinue = true;
 
-                for (int i = 0; i < lastGameObject.Count; i++)
+                for (int i = 0; i < lastCheckedTiles.Count; i++)
                 {
-                    if (tile.gameObject == lastGameObject[i])
+                    if (tile.gameObject == lastCheckedTiles[i])
                     {
                         canContinue = false;
                         break;
@@ -346,9 +344,9 @@ public class GameTiles : Tile
                         isFirstTileFromNeighbourRight = true;
                     }
 
-                    lastGameObject.Add(this.gameObject);
+                    lastCheckedTiles.Add(this.gameObject);
                     // Same flood as the green version, using the red flags.
-                    tile.gameObject.GetComponent<GameTiles>().checkNeighbourTiles(lastGameObject, isFirstTileFromNeighbour, isFirstTileFromNeighbourRight);
+                    tile.gameObject.GetComponent<GameTiles>().checkNeighbourTiles(lastCheckedTiles, isFirstTileFromNeighbour, isFirstTileFromNeighbourRight);
                     if (Constants.gameisover) return;
                 }
             }
@@ -372,14 +370,14 @@ public class GameTiles : Tile
         bool leftRed = false;
         bool rightRed = false;
 
-        for (int i = 0; i < lastGameObject.Count; i++)
+        for (int i = 0; i < lastCheckedTiles.Count; i++)
         {
-            if (lastGameObject[i].GetComponent<GameTiles>().isFirstTileFromNeighbour)
+            if (lastCheckedTiles[i].GetComponent<GameTiles>().isFirstTileFromNeighbour)
             {
                 leftRed = true;
             }
 
-            if (lastGameObject[i].GetComponent<GameTiles>().isFirstTileFromNeighbourRight)
+            if (lastCheckedTiles[i].GetComponent<GameTiles>().isFirstTileFromNeighbourRight)
             {
                 rightRed = true;
             }
