@@ -99,9 +99,8 @@ public class Tile : MonoBehaviour
 
         while (t < 1.0f)
         {
-            Color myNewColor = myColor;
-            Color myNewColor2 = myColor.hexToColor("7384FBFF");
-            childSprite.GetComponent<SpriteRenderer>().color = Color.Lerp(myNewColor, myNewColor2, t);
+            Color blue = myColor.hexToColor("7384FBFF");
+            childSprite.GetComponent<SpriteRenderer>().color = Color.Lerp(myColor, blue, t);
             // Divides by 0.2 so t reaches 1 in about 0.2 seconds, whatever the frame rate.
             t += Time.deltaTime / 0.2f;
 
@@ -118,10 +117,9 @@ public class Tile : MonoBehaviour
 
         while (t < 1.0f)
         {
-            Color myNewColor2 = myColor;
             // Fades from the blue that turnToBlue reached back to myColor.
-            Color myNewColor = myColor.hexToColor("7384FBFF");
-            childSprite.GetComponent<SpriteRenderer>().color = Color.Lerp(myNewColor, myNewColor2, t);
+            Color blue = myColor.hexToColor("7384FBFF");
+            childSprite.GetComponent<SpriteRenderer>().color = Color.Lerp(blue, myColor, t);
             t += Time.deltaTime / 0.2f;
 
             yield return new WaitForEndOfFrame();
