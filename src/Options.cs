@@ -79,9 +79,10 @@ public class Options : MonoBehaviour
     public void ChooseQuestionByAI()
     {
         TilesManager.Instance.AiSelectQuestion();
-    }    public void changeColor(bool colortype)
+    }
+    public void changeColor(bool correct)
     {
-        if (colortype)
+        if (correct)
         {
             gameObject.GetComponent<Image>().color = correctAnswerColor;
         }
