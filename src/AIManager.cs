@@ -49,8 +49,8 @@ public class AIManager : MonoBehaviour {
     {
         // Random.Range with int bounds excludes the maximum, so values are 0 to 4; a 1 happens one
         // time in five and picks a random button, which may still be the correct one.
-        int percentage = Random.Range(0, 5);
-        if(percentage == 1)
+        int roll = Random.Range(0, 5);
+        if(roll == 1)
         {
             ChoicesButtons[Random.Range(0, ChoicesButtons.Length)].GetComponent<Options>().AnswerByAI();
         }

@@ -200,11 +200,11 @@ public class Fix3dTextCS : MonoBehaviour {
         }
     }
     //Converting English letter to arabic
-    public static char changeLetterToArabic(char enlgish)
+    public static char changeLetterToArabic(char english)
     {
         // Logs every character converted.
-        Debug.Log("Sent English = " + enlgish);
-        switch (enlgish)
+        Debug.Log("Sent English = " + english);
+        switch (english)
         {
             // Any key added here needs its reverse case in changeLetterToEnglish, or round trips
             // fail with the error message.
