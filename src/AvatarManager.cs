@@ -82,9 +82,9 @@ public class AvatarManager : MonoBehaviour
     /// On every scene other than Avatar Selection, the Image references are found again by tag,
     /// because the previous scene's images are gone.
     /// </summary>
-    void SceneChanged(Scene scenename, Scene currentscenename)
+    void SceneChanged(Scene previousScene, Scene newScene)
     {
-        if (currentscenename.name != "Avatar Selection")
+        if (newScene.name != "Avatar Selection")
         {
             myUIofCharacter.Character = GameObject.FindWithTag("face").GetComponent<Image>();
             myUIofCharacter.Cap = GameObject.FindWithTag("face").GetComponent<Image>();
@@ -101,7 +101,7 @@ public class AvatarManager : MonoBehaviour
         }
         // Only Lobby and gameplay contain the opponent's avatar objects; without those tags the
         // lookups would return null.
-        if (currentscenename.name == "Lobby" || currentscenename.name == "gameplay")
+        if (newScene.name == "Lobby" || newScene.name == "gameplay")
         {
 
             OtherUIofCharacter.Character = GameObject.FindWithTag("otherface").GetComponent<Image>();
@@ -122,7 +122,7 @@ public class AvatarManager : MonoBehaviour
 
             }
         }
-        if (currentscenename.name == "gameplay")
+        if (newScene.name == "gameplay")
         {
             UpdatePlayer2AvatarLocally();
         }

@@ -26,7 +26,7 @@ public class CoinsManager : MonoBehaviour {
     /// Tagged objects are looked up again on each scene change because the previous scene's Text
     /// objects are gone; an object with that tag but no Text component throws here.
     /// </summary>
-    private void SceneChanged(UnityEngine.SceneManagement.Scene currentSceneName,UnityEngine.SceneManagement.Scene sceneName)
+    private void SceneChanged(UnityEngine.SceneManagement.Scene previousScene,UnityEngine.SceneManagement.Scene newScene)
     {
         coinsObjects = GameObject.FindGameObjectsWithTag("coins");
         for (int i = 0; i < coinsObjects.Length; i++)

@@ -39,7 +39,7 @@ public class GameManager : MonoBehaviour
     /// Refills the pool with 0..29 and shuffles it on every scene change, so each scene starts with
     /// 30 fresh unique indices.
     /// </summary>
-    void SceneChanged(Scene name,Scene name1)
+    void SceneChanged(Scene previousScene,Scene newScene)
     {
         randomint.RemoveRange(0, randomint.Count);
         for (int i = 0; i < 30; i++)

@@ -20,7 +20,7 @@ public class GameTiles : Tile
     /// Has the signature of a SceneManager.activeSceneChanged handler, but it only re-runs setup
     /// when the new active scene is "Lobby". Nothing shown subscribes it.
     /// </summary>
-    void inLobby(UnityEngine.SceneManagement.Scene name1, UnityEngine.SceneManagement.Scene name)
+    void inLobby(UnityEngine.SceneManagement.Scene previousScene, UnityEngine.SceneManagement.Scene newScene)
     {
 
         if (UnityEngine.SceneManagement.SceneManager.GetActiveScene().name == "Lobby")
